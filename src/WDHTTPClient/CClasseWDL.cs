@@ -1,0 +1,115 @@
+using System.Runtime.InteropServices;
+
+namespace WLangage.Runtime {
+public partial class CClasseWDL {
+	private long m_pClassInstance;
+
+	private int m_nContext;
+
+	static CClasseWDL() {
+		CModuleInit.CheckInit();
+	}
+
+	public CClasseWDL() {
+		m_nContext = 0;
+	}
+
+	public static unsafe void xThrowVMError()
+	{
+		char* ptr = Module1.bue(Module1.gpclAccesVM);
+		Module1.aww(ptr);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static bool bInitDone()
+	{
+		bool result = false;
+		return result;
+	}
+
+	public static void InitVM(string psVM, string psWDL, int nFlags, int nLanguage)
+	{
+		nInitVM(psVM, psWDL, nFlags, nLanguage, null);
+	}
+
+	public static int nInitVM(string psVM, string psWDL, int nFlags, int nLanguage, string psWDP)
+	{
+		int num;
+		if (psWDP != null)
+		{
+			num = nRunWDL(psVM, psWDL, nFlags, nLanguage, psWDP);
+		}
+		else
+		{
+			num = nInitWDL(psVM, psWDL, nFlags, nLanguage);
+		}
+		return num;
+	}
+
+	public static unsafe void TermVM()
+	{
+		Module1.buw(Module1.gpclAccesVM);
+	}
+
+	public static unsafe void PrepareAppel()
+	{
+		Module1.buv(Module1.gpclAccesVM);
+	}
+
+	public static unsafe void TermineAppel()
+	{
+		Module1.buv(Module1.gpclAccesVM);
+	}
+
+	public void AlloueInstance(string psClasse)
+	{
+		AlloueInstance(0, psClasse);
+	}
+
+	public long nGetInstance()
+	{
+		long pClassInstance = m_pClassInstance;
+		return pClassInstance;
+	}
+
+	public static unsafe void AppelMethodeStatique(int nContext, ulong qwIdObjet, uint dwIdCode, int nOptions)
+	{
+		int num = Module1.bun(Module1.gpclAccesVM, (uint)nContext, qwIdObjet, dwIdCode, nOptions);
+		if (num == 0)
+		{
+			xThrowVMError();
+		}
+	}
+
+	public static void AppelMethodeStatique(ulong qwIdObjet, uint dwIdCode, int nOptions)
+	{
+		AppelMethodeStatique(0, qwIdObjet, dwIdCode, nOptions);
+	}
+
+	public static void GetMembreStatique(string sClasse, string sMembre)
+	{
+		GetMembreStatique(0, sClasse, sMembre);
+	}
+
+	public static void SetMembreStatique(string sClasse, string sMembre)
+	{
+		SetMembreStatique(0, sClasse, sMembre);
+	}
+
+	public static void GetVariableCollection(string sClasse, string sMembre)
+	{
+		GetVariableCollection(0, sClasse, sMembre);
+	}
+
+	public static void SetVariableCollection(string sClasse, string sMembre)
+	{
+		SetVariableCollection(0, sClasse, sMembre);
+	}
+
+	public void byd()
+	{
+		System.GC.SuppressFinalize(this);
+		Finalize();
+	}
+}
+}
