@@ -111,5 +111,51 @@ public partial class CClasseWDL {
 		System.GC.SuppressFinalize(this);
 		Finalize();
 	}
+
+	public static int nRunWDL(string psVM, string psWDL, int nFlags, int nLanguage, string psWDP)
+	{
+		return Module1.bui(Module1.gpclAccesVM, psVM, psWDL, nFlags, nLanguage, psWDP);
+	}
+
+	public static int nInitWDL(string psVM, string psWDL, int nFlags, int nLanguage)
+	{
+		return nRunWDL(psVM, psWDL, nFlags, nLanguage, null);
+	}
+
+	public void AlloueInstance(int nContext, string psClasse)
+	{
+		m_nContext = nContext;
+		m_pClassInstance = Module1.bua(Module1.gpclAccesVM, (uint)nContext, psClasse);
+	}
+
+	public static void GetMembreStatique(int nContext, string sClasse, string sMembre)
+	{
+		int num = Module1.bug(Module1.gpclAccesVM, (uint)nContext, sClasse, sMembre);
+		if (num == 0)
+		{
+			xThrowVMError();
+		}
+	}
+
+	public static void SetMembreStatique(int nContext, string sClasse, string sMembre)
+	{
+		Module1.bus(Module1.gpclAccesVM, (uint)nContext, sClasse, sMembre);
+	}
+
+	public static void GetVariableCollection(int nContext, string sClasse, string sMembre)
+	{
+		GetMembreStatique(nContext, sClasse, sMembre);
+	}
+
+	public static void SetVariableCollection(int nContext, string sClasse, string sMembre)
+	{
+		SetMembreStatique(nContext, sClasse, sMembre);
+	}
+
+	private void Finalize()
+	{
+		Module1.buf(Module1.gpclAccesVM, (uint)m_nContext, m_pClassInstance);
+		m_pClassInstance = 0;
+	}
 }
 }

@@ -1,0 +1,8 @@
+namespace WLangage.Runtime {
+static class CModuleInit {
+	public static void CheckInit()
+	{
+		Module1.gpclAccesVM ??= new();
+	}
+}
+}
