@@ -1,8 +1,9 @@
 #:project ../src/WDHTTPClient
-using WLangage.Runtime;
+using static WLangage.Runtime.CClasseWDL;
 
-CClasseWDL.InitVM("WD300VM", "Projet.wdl", 0, 0);
-Module1.gpclAccesVM.Pile.Push("Bonjour");
-CClasseWDL.SetMembreStatique("CConfig", "sTitre");
-CClasseWDL.GetMembreStatique("CConfig", "sTitre");
-Console.WriteLine(Module1.gpclAccesVM.Pile.Pop());
+InitVM("WD300VM", "Projet.wdl", 0, 0);
+var vm = Module1.gpclAccesVM;
+vm.Pile.Push("Bonjour");
+SetMembreStatique("CConfig", "sTitre");
+GetMembreStatique("CConfig", "sTitre");
+Console.WriteLine(vm.Pile.Pop());

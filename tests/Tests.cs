@@ -1,36 +1,41 @@
 #:project ../src/WDHTTPClient
 using WLangage.Runtime;
+using static WLangage.Runtime.CClasseWDL;
 
-int ok = 0, ko = 0;
-void T(bool b) { if (b) ok++; else Console.WriteLine($"FAIL {ok + ++ko}"); }
+int ok = 0;
+void T(bool b) { if (!b) throw new Exception(); ok++; }
 
-T(CClasseWDL.nInitVM("vm", "p.wdl", 0, 0, "p.wdp") == 1);
-Module1.gpclAccesVM[("C", "m")] = 1;
-CClasseWDL.TermVM();
+T(nInitVM("vm", "p.wdl", 0, 0, "p.wdp") == 1);
+Module1.gpclAccesVM[1] = 1;
+TermVM();
 var vm = Module1.gpclAccesVM;
 T(vm.Count == 0);
 
 bool vu = false;
 vm[(1UL, 3u)] = (Action)(() => vu = true);
-CClasseWDL.AppelMethodeStatique(1, 3, 0);
+AppelMethodeStatique(1, 3, 0);
 T(vu);
 
 vm.Pile.Push(5);
-CClasseWDL.SetMembreStatique("C", "m");
+SetMembreStatique("C", "m");
 vm.Pile.Push(6);
-CClasseWDL.SetVariableCollection("K", "v");
-CClasseWDL.GetVariableCollection("K", "v");
-CClasseWDL.GetMembreStatique("C", "m");
-T((int)vm.Pile.Pop() == 5 && (int)vm.Pile.Pop() == 6);
-try { CClasseWDL.GetMembreStatique("C", "x"); T(false); }
+SetVariableCollection("K", "v");
+GetVariableCollection("K", "v");
+GetMembreStatique("C", "m");
+T(vm.Pile.Pop() is 5 && vm.Pile.Pop() is 6);
+try { GetMembreStatique("C", "x"); T(false); }
 catch (Exception e) { T(e.Message == "(C, x) unknown"); }
 
 var c = new CClasseWDL();
 c.AlloueInstance("K");
 long h = c.nGetInstance();
-T((string)vm[h] == "K");
+T(vm[h] is "K");
 c.byd();
 T(!vm.ContainsKey(h) && c.nGetInstance() == 0);
+void F() => new CClasseWDL().AlloueInstance("K");
+F();
+GC.Collect();
+GC.WaitForPendingFinalizers();
+T(!vm.ContainsKey(h + 1));
 
-Console.WriteLine($"{ok} passed, {ko} failed");
-return ko;
+Console.WriteLine($"{ok} passed");

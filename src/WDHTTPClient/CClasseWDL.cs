@@ -109,7 +109,7 @@ public partial class CClasseWDL {
 	public void byd()
 	{
 		System.GC.SuppressFinalize(this);
-		Finalize();
+		LibereInstance();
 	}
 
 	public static int nRunWDL(string psVM, string psWDL, int nFlags, int nLanguage, string psWDP)
@@ -130,8 +130,7 @@ public partial class CClasseWDL {
 
 	public static void GetMembreStatique(int nContext, string sClasse, string sMembre)
 	{
-		int num = Module1.bug(Module1.gpclAccesVM, (uint)nContext, sClasse, sMembre);
-		if (num == 0)
+		if (Module1.bug(Module1.gpclAccesVM, (uint)nContext, sClasse, sMembre) == 0)
 		{
 			xThrowVMError();
 		}
@@ -152,7 +151,12 @@ public partial class CClasseWDL {
 		SetMembreStatique(nContext, sClasse, sMembre);
 	}
 
-	private void Finalize()
+	~CClasseWDL()
+	{
+		LibereInstance();
+	}
+
+	private void LibereInstance()
 	{
 		Module1.buf(Module1.gpclAccesVM, (uint)m_nContext, m_pClassInstance);
 		m_pClassInstance = 0;

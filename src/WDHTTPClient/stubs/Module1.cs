@@ -1,6 +1,4 @@
 // Stands in for the native WLangage VM, which can't be had here.
-using System.Runtime.InteropServices;
-
 public unsafe class Module1 : Dictionary<object, object>
 {
 	public static Module1 gpclAccesVM;
@@ -8,7 +6,7 @@ public unsafe class Module1 : Dictionary<object, object>
 	string sErreur;
 	long nDernier;
 
-	public static char* bue(Module1 vm) => (char*)Marshal.StringToHGlobalUni(vm.sErreur);
+	public static char* bue(Module1 vm) => (char*)System.Runtime.InteropServices.Marshal.StringToHGlobalUni(vm.sErreur);
 	public static void aww(char* ptr) => throw new Exception(new string(ptr));
 	public static void buw(Module1 vm) => gpclAccesVM = new();
 	public static void buv(Module1 vm) => vm.Pile.Clear();
