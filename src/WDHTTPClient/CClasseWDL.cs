@@ -23,8 +23,7 @@ public partial class CClasseWDL {
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static bool bInitDone()
 	{
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	public static void InitVM(string psVM, string psWDL, int nFlags, int nLanguage)
@@ -68,14 +67,12 @@ public partial class CClasseWDL {
 
 	public long nGetInstance()
 	{
-		long pClassInstance = m_pClassInstance;
-		return pClassInstance;
+		return m_pClassInstance;
 	}
 
 	public static unsafe void AppelMethodeStatique(int nContext, ulong qwIdObjet, uint dwIdCode, int nOptions)
 	{
-		int num = Module1.bun(Module1.gpclAccesVM, (uint)nContext, qwIdObjet, dwIdCode, nOptions);
-		if (num == 0)
+		if (Module1.bun(Module1.gpclAccesVM, (uint)nContext, qwIdObjet, dwIdCode, nOptions) == 0)
 		{
 			xThrowVMError();
 		}
