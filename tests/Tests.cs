@@ -30,7 +30,7 @@ var c = new CClasseWDL();
 c.AlloueInstance("K");
 long h = c.nGetInstance();
 T(vm[h] is "K");
-c.byd();
+c.Dispose();
 T(!vm.ContainsKey(h) && c.nGetInstance() == 0);
 void F() => new CClasseWDL().AlloueInstance("K");
 F();

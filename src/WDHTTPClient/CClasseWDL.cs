@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 namespace WLangage.Runtime {
-public partial class CClasseWDL {
+public partial class CClasseWDL : IDisposable {
 	private long m_pClassInstance;
 
 	private int m_nContext;
@@ -103,7 +103,7 @@ public partial class CClasseWDL {
 		SetVariableCollection(0, sClasse, sMembre);
 	}
 
-	public void byd()
+	public void Dispose()
 	{
 		System.GC.SuppressFinalize(this);
 		LibereInstance();
